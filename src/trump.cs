@@ -578,14 +578,14 @@ namespace Yandere
             }
         }
         /// <summary>
-        /// This is an insertion-like bubble over start..end by power, with empty slots (99) sorting
+        /// This is a bubble sort over start..end by power, with empty slots (99) sorting
         /// last because 99 / 4 = 24. For example, Refresh calls Sort(13, 25) for seat 1.
         /// </summary>
         void Sort(int start, int end)
         {
             for (int i = start; i <= end; i++)
             {
-                for (int j = start; j < i; j++)
+                for (int j = start; j < end; j++)
                 {
                     if (CardPower(myCardNo[j]) > CardPower(myCardNo[j + 1]))
                     {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace iRobi
+{
+    public class Main2 : MonoBehaviour
+    {
+    }
+}

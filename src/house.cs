@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Yandere
+{
+    public class house : MonoBehaviour
+    {
+        public int no;
+    }
+}
