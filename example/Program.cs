@@ -17,7 +17,7 @@ while ((line = Console.ReadLine ()) != null) {
 
 public static class Scene
 {
-	public const string Help = "commands: click PATH, tap PATH, wait N, enter PATH ZONE, exit PATH ZONE, show PATH";
+	const string Help = "commands: click PATH, tap PATH, wait N, enter PATH ZONE, exit PATH ZONE, show PATH";
 
 	static readonly string outfits = "NekoMimi01|NekoMimi02|SatomiHair01|BlackBlue|Black|BlackPink|BlackWhite|PinkBlue|Pink|SkyBlue|Headphone|Headphone (1)|Headphone (2)|Headphone (3)|Headphone (4)|Headphone (5)|KohakuHair|helmet|HairBand|SakuraHair|NaokoHair|LongSkirt|zHair1|zHair2|PoliceCap|Ribbon|Ribbon (1)|Ribbon (2)|Ribbon (3)|Ribbon (4)|Ribbon (5)|Ribbon (6)|NekoMimi03|AiHair|RikoHair|HoshiHair|Scarf|LongPonny|Ponny|XmasHat|Mask|Mask2|Mask3|LongTwin|NurseCap|BigRibbon|VeryLong|KazukoHair|FayeHair|HairBand2|FoxEar|WitchCap|AkiHair|AkiLong";
 
