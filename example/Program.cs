@@ -91,7 +91,6 @@ public static class Scene
 
 			Make ("/Yama");
 			Make ("/Suteba");
-			Make ("/Snow");
 			Make ("/Knife", typeof (weapon), typeof (Rigidbody), typeof (BoxCollider)).transform.position = new Vector3 (5, 0, 5);
 			Make ("/Mine", typeof (Mime), typeof (BoxCollider));
 			Make ("/BigMine", typeof (Mime), typeof (BoxCollider));
@@ -105,7 +104,7 @@ public static class Scene
 			m.myHome = new Transform[3];
 			m.maxPlayer = 6;
 			m.bat0 = Make ("/bat0");
-			m.snow = Find ("/Snow");
+			m.snow = Make ("/Snow");
 			m.skyboxMorning = new Material { name = "skyboxMorning" };
 			m.sound2 = main.GetComponents<AudioSource> ()[1];
 			m.sound2.Play ();
