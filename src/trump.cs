@@ -479,7 +479,7 @@ namespace Yandere
                                 diff = 0;
                                 for (int j = i; j < i + dropCount; j++)
                                 {
-                                    if (CardPower(myCardNo[j]) != CardPower(myCardNo[i]))
+                                    if (j > 12 || CardPower(myCardNo[j]) != CardPower(myCardNo[i]))
                                     {
                                         diff = 1;
                                         break;
@@ -531,7 +531,7 @@ namespace Yandere
                                 dropCount++;
                                 // Only the slot marker moves down here; the card models stay where
                                 // they are.
-                                myCard[j].transform.position -= Vector3.up;
+                                myCard[j].transform.position -= Vector3.up * 0.1f;
                                 myCardSelectedNo[j] = 0;
                             }
                         }
@@ -770,7 +770,7 @@ namespace Yandere
 
                 for (int j = 0; j < k; j++)
                 {// same check.
-                    if (CardPower(myCardNo[i]) != CardPower(myCardNo[i + j]))
+                    if (i + j > playerNo * 13 + 12 || CardPower(myCardNo[i]) != CardPower(myCardNo[i + j]))
                     {
                         diff = 1;
                         break;

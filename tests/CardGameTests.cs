@@ -22,6 +22,26 @@ namespace Tests
             return (T)typeof(trump).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
         }
 
+        static void Set(string name, object value)
+        {
+            typeof(trump).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, value);
+        }
+
+        // Deals the given hands and puts the last drop on the pile, then gives the turn to a seat.
+        static void Table(int seat, int[] pile, params int[][] hands)
+        {
+            for (int i = 0; i < 52; i++)
+            {
+                Field<int[]>("myCardNo")[i] = i % 13 < hands[i / 13].Length ? hands[i / 13][i % 13] : 99;
+            }
+            pile.CopyTo(Field<int[]>("dropCardNo"), 0);
+            Set("sutebaTop", pile.Length);
+            Set("dropCount", pile.Length);
+            Set("timer", 0f);
+            Array.Clear(Field<bool[]>("isPass"));
+            game.playerNo = seat;
+        }
+
         static int[] Hand(int seat)
         {
             return Field<int[]>("myCardNo").Skip(seat * 13).Take(13).Where(c => c != 99).ToArray();
@@ -68,6 +88,7 @@ namespace Tests
 
         static void DealUntilThePlayerLeads()
         {
+            Deal();
             for (int i = 0; i < 60 && !PlayersTurn; i++)
             {
                 Deal();
@@ -106,6 +127,7 @@ namespace Tests
 
             Scene.Run("click /Canvas/Game/Button2");
             Assert.Equal("#0 " + Name(card), game.status);
+            Assert.Equal(height, SlotHeight(0), 3);
             Play(() => Field<int>("sutebaTop") == 1);
             Assert.Equal(card, Top);
             Assert.Equal(12, Hand(0).Length);
@@ -121,6 +143,21 @@ namespace Tests
             Scene.Run("tap /Yama/myCard " + slot);
             Assert.Equal(height, SlotHeight(slot));
             Assert.DoesNotContain(1, Field<int[]>("myCardSelectedNo"));
+        }
+
+        [Fact]
+        public void AGroupIsNeverMadeUpWithTheNextSeatsCards()
+        {
+            DealUntilThePlayerLeads();
+            // The player's last card, a two, and seat 1's first card, another two, on a pair of 5s.
+            Table(0, new[] { 21, 22 }, new[] { 8, 12, 16, 20, 24, 28, 32, 36, 40, 44, 48, 0, 4 }, new[] { 5, 6, 7 }, new int[0], new int[0]);
+            Scene.Run("tap /Yama/myCard 12");
+            Assert.DoesNotContain(1, Field<int[]>("myCardSelectedNo"));
+
+            // Seat 1 holds pairs of 3s to 8s and a 10, seat 2 two 10s, on a pair of 9s.
+            Table(1, new[] { 32, 33 }, new int[0], new[] { 10, 11, 14, 15, 18, 19, 22, 23, 26, 27, 30, 31, 37 }, new[] { 38, 39 }, new int[0]);
+            Scene.Run("wait 1");
+            Assert.Equal("#1 pass", game.status);
         }
 
         [Fact]
