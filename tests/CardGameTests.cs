@@ -30,9 +30,10 @@ namespace Tests
         // Deals the given hands and puts the last drop on the pile, then gives the turn to a seat.
         static void Table(int seat, int[] pile, params int[][] hands)
         {
+            int[] slots = Field<int[]>("myCardNo");
             for (int i = 0; i < 52; i++)
             {
-                Field<int[]>("myCardNo")[i] = i % 13 < hands[i / 13].Length ? hands[i / 13][i % 13] : 99;
+                slots[i] = i % 13 < hands[i / 13].Length ? hands[i / 13][i % 13] : 99;
             }
             pile.CopyTo(Field<int[]>("dropCardNo"), 0);
             Set("sutebaTop", pile.Length);
@@ -148,7 +149,7 @@ namespace Tests
         [Fact]
         public void AGroupIsNeverMadeUpWithTheNextSeatsCards()
         {
-            DealUntilThePlayerLeads();
+            Deal();
             // The player's last card, a two, and seat 1's first card, another two, on a pair of 5s.
             Table(0, new[] { 21, 22 }, new[] { 8, 12, 16, 20, 24, 28, 32, 36, 40, 44, 48, 0, 4 }, new[] { 5, 6, 7 }, new int[0], new int[0]);
             Scene.Run("tap /Yama/myCard 12");
