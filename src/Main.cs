@@ -84,17 +84,17 @@ namespace Yandere
 			// Only direct children named exactly "CLASSROOM" are searched, and only their direct
 			// clock01 children. Hands are stored in hierarchy order, so ClockLong2[n] and
 			// ClockShort2[n] pair up only while every clock has both hands.
-			foreach (Transform t in GameObject.Find("/CLASSROOMS").transform) {
-				if (t.name == "CLASSROOM") {
-					foreach (Transform u in t) {
-						if (u.name == "clock01") {
-							foreach (Transform u2 in u) {
+			foreach (Transform classroom in GameObject.Find("/CLASSROOMS").transform) {
+				if (classroom.name == "CLASSROOM") {
+					foreach (Transform clock in classroom) {
+						if (clock.name == "clock01") {
+							foreach (Transform hand in clock) {
 								
-								if (u2.name == "long") {
-									ClockLong2[j++] = u2.gameObject;
+								if (hand.name == "long") {
+									ClockLong2[j++] = hand.gameObject;
 								}
-								if (u2.name == "short") {
-									ClockShort2[k++] = u2.gameObject;
+								if (hand.name == "short") {
+									ClockShort2[k++] = hand.gameObject;
 								}
 							}
 						}
@@ -129,14 +129,13 @@ namespace Yandere
 					Button b = GameObject.Find ("/Canvas/TopMenu/Button" + i1).GetComponent<Button> ();
 
 					// The first argument to onButtonClick picks the panel and the second picks the
-					// button. The values are copied into locals inside the loop body because a
-					// lambda that captured i1 would share one variable and see its final value on
+					// button. The button number is copied into a local inside the loop body because
+					// a lambda that captured i1 would share one variable and see its final value on
 					// every click.
-					int m1 = 1;
-					int n2 = i1;
+					int item = i1;
 					if (b != null) {
 						b.onClick.AddListener (() =>
-						                       { onButtonClick (m1, n2);}
+						                       { onButtonClick (1, item);}
 						                       		);
 					}
 				}
@@ -147,10 +146,9 @@ namespace Yandere
 				if (GameObject.Find ("/Canvas/SetupMenu/Button" + i1) != null) {
 					Button b = GameObject.Find ("/Canvas/SetupMenu/Button" + i1).GetComponent<Button> ();
 
-					int m1 = 2;
-					int n2 = i1;
+					int item = i1;
 					if (b != null) {
-						b.onClick.AddListener (() => {onButtonClick (m1, n2);});
+						b.onClick.AddListener (() => {onButtonClick (2, item);});
 					}
 				}
 			}
@@ -159,10 +157,9 @@ namespace Yandere
 				if (GameObject.Find ("/Canvas/Game/Button" + i1) != null) {
 					Button b = GameObject.Find ("/Canvas/Game/Button" + i1).GetComponent<Button> ();
 
-					int m1 = 0;
-					int n2 = i1;
+					int item = i1;
 					if (b != null) {
-						b.onClick.AddListener (() => {onButtonClick (m1, n2);});
+						b.onClick.AddListener (() => {onButtonClick (0, item);});
 					}
 				}
 			}
@@ -171,11 +168,10 @@ namespace Yandere
 				if (GameObject.Find ("/Canvas/Kakunin/Button" + i1) != null) {
 					Button b = GameObject.Find ("/Canvas/Kakunin/Button" + i1).GetComponent<Button> ();
 
-					int m1 = 3;
-					int n2 = i1;
+					int item = i1;
 					if (b != null) {
 						b.onClick.AddListener (() => {
-							onButtonClick (m1, n2);
+							onButtonClick (3, item);
 						});
 					}
 				}
@@ -185,19 +181,16 @@ namespace Yandere
 				// Start throws.
 				Button b = GameObject.Find ("/Canvas/Mission/Button1").GetComponent<Button> ();
 
-				int m1 = 4;
-				int n2 = 1;
-				b.onClick.AddListener (() => {onButtonClick (m1, n2);});
+				b.onClick.AddListener (() => {onButtonClick (4, 1);});
 			}
 
 			for (int i1 = 1; i1 <= 10; i1++) {
 				if (GameObject.Find ("/Canvas/SmartPhone/Button" + i1) != null) {
 					Button b = GameObject.Find ("/Canvas/SmartPhone/Button" + i1).GetComponent<Button> ();
 
-					int m1 = 5;
-					int n2 = i1;
+					int item = i1;
 					if (b != null) {
-						b.onClick.AddListener (() => {onButtonClick (m1, n2);});
+						b.onClick.AddListener (() => {onButtonClick (5, item);});
 					}
 				}
 			}
@@ -464,10 +457,9 @@ namespace Yandere
 				if (GameObject.Find ("/Canvas/Move/Button" + i1) != null) {
 					Button b = GameObject.Find ("/Canvas/Move/Button" + i1).GetComponent<Button> ();
 
-					int m1 = 12;
-					int n2 = i1;
+					int item = i1;
 
-					b.onClick.AddListener (() => {onButtonClick (m1, n2);});
+					b.onClick.AddListener (() => {onButtonClick (12, item);});
 				}
 			}
 
