@@ -49,22 +49,22 @@ namespace Yandere
             cardNo = new int[52];
             card = new GameObject[53];
 
-            GameObject ob1 = (GameObject)Resources.Load("trump2/Card");
-            GameObject ob2 = (GameObject)Resources.Load("trump2/CardPos");
-            GameObject ob3 = GameObject.Find("/Main");
+            GameObject cardPrefab = (GameObject)Resources.Load("trump2/Card");
+            GameObject cardPosPrefab = (GameObject)Resources.Load("trump2/CardPos");
+            GameObject main = GameObject.Find("/Main");
 
             // create cards.
             for (int i = 0; i <= 8; i++)
             {
                 Vector3 pos = new Vector3(0, 1000, 0);
-                card[i] = Instantiate(ob1, pos, Quaternion.Euler(0, 0, 180), ob3.transform);
+                card[i] = Instantiate(cardPrefab, pos, Quaternion.Euler(0, 0, 180), main.transform);
                 card[i].transform.GetComponent<Renderer>().material.mainTexture = Resources.Load<Texture2D>("trump2/trumpCards2_" + (i + 1));
                 card[i].name = "card " + i;
             }
             for (int i = 9; i <= 51; i++)
             {
                 Vector3 pos = new Vector3(0, 1000, 0);
-                card[i] = Instantiate(ob1, pos, Quaternion.Euler(0, 0, 180), ob3.transform);
+                card[i] = Instantiate(cardPrefab, pos, Quaternion.Euler(0, 0, 180), main.transform);
                 card[i].transform.GetComponent<Renderer>().material.mainTexture = Resources.Load<Texture2D>("trump2/trumpCards2_" + (i + 1));
                 card[i].name = "card " + i;
             }
@@ -84,27 +84,27 @@ namespace Yandere
             for (int i = 0; i <= 12; i++)
             {
                 Vector3 pos = new Vector3((i - 6) * cardSpacing, myCardHeight, -plyaerDistance + i * cardAtumi);
-                myCard[i] = Instantiate(ob2, pos + yama.transform.position, Quaternion.Euler(-80, 0, 0), yama.transform);
+                myCard[i] = Instantiate(cardPosPrefab, pos + yama.transform.position, Quaternion.Euler(-80, 0, 0), yama.transform);
                 myCard[i].name = "myCard " + i;
 
             }
             for (int i = 0; i <= 12; i++)
             {
                 Vector3 pos = new Vector3(-plyaerDistance + i * cardAtumi, myCardHeight, -(i - 6) * cardSpacing2);
-                myCard[i + 13] = Instantiate(ob2,pos + yama.transform.position, Quaternion.Euler(-90, 80, 5), yama.transform);
+                myCard[i + 13] = Instantiate(cardPosPrefab,pos + yama.transform.position, Quaternion.Euler(-90, 80, 5), yama.transform);
                 myCard[i + 13].name = "myCard " + (i + 13);
 
             }
             for (int i = 0; i <= 12; i++)
             {
                 Vector3 pos = new Vector3(-(i - 6) * cardSpacing2, myCardHeight, plyaerDistance - i * cardAtumi);
-                myCard[i + 26] = Instantiate(ob2,pos + yama.transform.position, Quaternion.Euler(-90, 170, 0), yama.transform);
+                myCard[i + 26] = Instantiate(cardPosPrefab,pos + yama.transform.position, Quaternion.Euler(-90, 170, 0), yama.transform);
                 myCard[i + 26].name = "myCard " + (i + 39);
             }
             for (int i = 0; i <= 12; i++)
             {
                 Vector3 pos = new Vector3(plyaerDistance + i * cardAtumi, myCardHeight, (i - 6) * cardSpacing2);
-                myCard[i + 39] = Instantiate(ob2, pos + yama.transform.position, Quaternion.Euler(-90, -80, -5), yama.transform);
+                myCard[i + 39] = Instantiate(cardPosPrefab, pos + yama.transform.position, Quaternion.Euler(-90, -80, -5), yama.transform);
                 myCard[i + 39].name = "myCard " + (i + 26);
             }
         }
@@ -216,8 +216,8 @@ namespace Yandere
                 card[cardNo[yamaTop]].transform.position = Vector3.Slerp(card[cardNo[yamaTop]].transform.position, myCard[playerNo * 13 + no].transform.position + Vector3.up * no * cardAtumi, Time.deltaTime * speed * 4);
 
                 // check the end.
-                float dis = Vector3.Distance(card[cardNo[yamaTop]].transform.position, myCard[playerNo * 13 + no].transform.position + Vector3.up * no * cardAtumi);
-                if (dis < 0.1f)
+                float dist = Vector3.Distance(card[cardNo[yamaTop]].transform.position, myCard[playerNo * 13 + no].transform.position + Vector3.up * no * cardAtumi);
+                if (dist < 0.1f)
                 {
                     card[cardNo[yamaTop]].transform.rotation = myCard[playerNo * 13 + no].transform.rotation;
                     card[cardNo[yamaTop]].transform.position = myCard[playerNo * 13 + no].transform.position + Vector3.up * no * cardAtumi;
@@ -351,8 +351,8 @@ namespace Yandere
                     card[myCardNo[no + i]].transform.rotation = Quaternion.Slerp(card[myCardNo[no + i]].transform.rotation, suteba.transform.rotation, Time.deltaTime * speed * 1);
                 }
                 // end.
-                float diss = Vector3.Distance(card[myCardNo[no]].transform.position, suteba.transform.position);
-                if (diss < 0.1f)
+                float dist = Vector3.Distance(card[myCardNo[no]].transform.position, suteba.transform.position);
+                if (dist < 0.1f)
                 {
                     // The previous trick's cards are moved out of sight before the new ones are
                     // recorded. sutebaTop is not reset, so dropCardNo keeps growing over the game.
@@ -421,12 +421,12 @@ namespace Yandere
                 RaycastHit hit = new RaycastHit();
                 if (Physics.Raycast(ray, out hit))
                 {
-                    GameObject Object = hit.collider.gameObject;
+                    GameObject clicked = hit.collider.gameObject;
                     // Only slots 0..12 are clickable, which is the human player's hand.
-                    Debug.Log("click=" + Object.name);
+                    Debug.Log("click=" + clicked.name);
                     for (int i = 0; i <= 12; i++)
                     {
-                        if (myCard[i].name == Object.name && myCardNo[i] != 99)
+                        if (myCard[i].name == clicked.name && myCardNo[i] != 99)
                         {
                             //same check.
                             int diff = 0;
@@ -544,12 +544,12 @@ namespace Yandere
                     //start state.
                     no = i;
                     state = 4;
-                    string card = CardName(myCardNo[i]);
+                    string word = CardName(myCardNo[i]);
                     for (int j = 1; j < dropCount; j++)
                     {
-                        card += "+" + CardName(myCardNo[i + j]);
+                        word += "+" + CardName(myCardNo[i + j]);
                     }
-                    status = "#" + playerNo + " " + card;
+                    status = "#" + playerNo + " " + word;
                     return;
                 }
             }
