@@ -79,7 +79,7 @@ namespace Yandere
             myCard = new GameObject[53];
             myCardNo = new int[53];
             myCardSelectedNo = new int[52];
-            isPass = new bool[4];
+            isPass = new bool[playerMax];
 
             for (int i = 0; i <= 12; i++)
             {
@@ -146,7 +146,7 @@ namespace Yandere
             }
 
             // pass check init 
-            for (i = 0; i < 4; i++)
+            for (i = 0; i < playerMax; i++)
             {
                 isPass[i] = false;
             }
@@ -199,7 +199,7 @@ namespace Yandere
                 // The deck is empty, so a random seat leads the first trick.
                 if (yamaTop < 0)
                 {
-                    playerNo = UnityEngine.Random.Range(0, 4);
+                    playerNo = Random.Range(0, playerMax);
                     state = 2;
                     return;
                 }
@@ -741,7 +741,7 @@ namespace Yandere
                 {
                     continue;
                 }
-                if (CardPower(myCardNo[i]) >= 14 && zanCard(playerNo) >= 8 && UnityEngine.Random.Range(0, 1000) < 500)
+                if (CardPower(myCardNo[i]) >= 14 && zanCard(playerNo) >= 8 && Random.Range(0, 1000) < 500)
                 {
                     continue;
                 }
